@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class NitrousIndicator : MonoBehaviour {
+	public static NitrousIndicator Static;
+	public bool isNitrousOn;
+
+	void Start()
+	{
+		Static = this;
+	}
+}

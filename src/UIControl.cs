@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class UIControl : MonoBehaviour {
+	public static bool isBrakesOn;
+}

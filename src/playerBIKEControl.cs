@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class playerBIKEControl : MonoBehaviour {
+	public static float isDoubleSpeed = 1;
+}

@@ -1,0 +1,2 @@
+// Stand-in for the camera's motion blur effect.
+public class MotionBlur : UnityEngine.Behaviour { }

@@ -1,0 +1,4 @@
+// Stand-in for Unity's UI text.
+namespace UnityEngine.UI;
+
+public class Text : Behaviour { }
