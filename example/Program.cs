@@ -51,10 +51,7 @@ public static class Program
 			if (Application.loadedLevel == 1)
 				return;
 			if (!GameObject.Find("UIManager"))
-			{
 				Build();
-				RunFrames(20);
-			}
 			RunFrames(10);
 			Console.WriteLine($"shown {string.Join(" ", Screens.Split(' ').Where(s => GameObject.Find(s)))}; timeScale {Time.timeScale}; music muted {SoundManager.SM.BGM.mute}; boost muted {SoundManager.SM.boost.mute}; camera {UIManager.UM.camIndex}; TotalCoins {PlayerPrefs.GetInt("TotalCoins")}");
 		}

@@ -65,6 +65,8 @@ public class UIManager : MonoBehaviour {
 	{
 		print (camIndex);
 		Debug.Log("changing");
+		if(!allCam[1])
+			return;
 		// Cycles 0, 1, 0, and enables only the selected camera.
 		camIndex++;
 		if(camIndex>1)

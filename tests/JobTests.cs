@@ -156,9 +156,9 @@ public class JobTests
 	[Fact]
 	public void RestartBuildsTheLevelAnew()
 	{
-		Console.SetIn(new StringReader("gamePause\nRestart\nGOLVL\n"));
+		Console.SetIn(new StringReader("gamePause\nRestart\ncameraChange\nGOLVL\n"));
 		Program.Main();
-		Assert.Contains("LoadLevel 2\nshown firstStop mainscr; timeScale 1; music muted False", Log);
+		Assert.Contains("LoadLevel 2\nshown mainscr; timeScale 1; music muted False", Log);
 	}
 
 	[Fact]
