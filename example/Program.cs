@@ -2,7 +2,6 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using static UnityEngine.MonoBehaviour;
 
 public static class Program
 {
@@ -35,7 +34,7 @@ public static class Program
 	public static void Main()
 	{
 		Build();
-		RunFrames(30);
+		MonoBehaviour.RunFrames(30);
 		for (string line; (line = Console.ReadLine()) != null; )
 		{
 			var script = new MonoBehaviour[] { UIManager.UM, SoundManager.SM }.FirstOrDefault(s => s.GetType().GetMethod(line)?.DeclaringType == s.GetType());
@@ -52,7 +51,7 @@ public static class Program
 				return;
 			if (!GameObject.Find("UIManager"))
 				Build();
-			RunFrames(10);
+			MonoBehaviour.RunFrames(10);
 			Console.WriteLine($"shown {string.Join(" ", Screens.Split(' ').Where(s => GameObject.Find(s)))}; timeScale {Time.timeScale}; music muted {SoundManager.SM.BGM.mute}; boost muted {SoundManager.SM.boost.mute}; camera {UIManager.UM.camIndex}; TotalCoins {PlayerPrefs.GetInt("TotalCoins")}");
 		}
 	}
