@@ -9,8 +9,7 @@ public class SoundManager:MonoBehaviour {
 
 	void Start()
 	{
-		// -1 is SleepTimeout.NeverSleep, so the screen never dims during play.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		SM=this;
 		unmute ();
 		SoundsChk ();

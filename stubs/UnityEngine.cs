@@ -94,6 +94,8 @@ public static class Time { public static float timeScale = 1; }
 
 public static class Screen { public static int sleepTimeout; }
 
+public static class SleepTimeout { public const int NeverSleep = -1; }
+
 public static class Debug { public static void Log(object message) => System.Console.WriteLine(message); }
 
 public static class Application
